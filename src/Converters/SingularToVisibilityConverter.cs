@@ -1,0 +1,10 @@
+using System.Windows;
+
+namespace TeltaLix.Converters;
+
+/// <summary>
+/// Closes the generic base over Visibility so XAML can declare it.
+/// </summary>
+public class SingularToVisibilityConverter : SingularConverter<Visibility>
+{
+}

@@ -1,0 +1,8 @@
+namespace TeltaLix.Converters;
+
+/// <summary>
+/// Closes the generic base over bool so XAML can declare it.
+/// </summary>
+public class StringIsNullOrWhiteSpaceToBooleanConverter : StringIsNullOrWhiteSpaceConverter<bool>
+{
+}

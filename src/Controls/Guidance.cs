@@ -58,7 +58,7 @@ public static class Guidance
     /// Set on the Window by GuidanceToggleButton. Default false.
     /// </summary>
     public static readonly DependencyProperty IsGuidanceOnProperty =
-        DependencyProperty.RegisterAttached(nameof(GetIsGuidanceOn).Substring(3), typeof(bool), typeof(Window), new FrameworkPropertyMetadata(false, OnIsGuidanceOnChanged));
+        DependencyProperty.RegisterAttached(nameof(GetIsGuidanceOn).Substring(3), typeof(bool), typeof(Guidance), new FrameworkPropertyMetadata(false, OnIsGuidanceOnChanged));
 
     public static bool GetIsGuidanceOn(UIElement element)
     {
@@ -79,7 +79,7 @@ public static class Guidance
     /// Default true. Nothing here reads it.
     /// </summary>
     public static readonly DependencyProperty IsGuidanceEnabledProperty =
-        DependencyProperty.RegisterAttached(nameof(GetIsGuidanceEnabled).Substring(3), typeof(bool), typeof(Window), new FrameworkPropertyMetadata(true, OnIsGuidanceEnabledChanged));
+        DependencyProperty.RegisterAttached(nameof(GetIsGuidanceEnabled).Substring(3), typeof(bool), typeof(Guidance), new FrameworkPropertyMetadata(true, OnIsGuidanceEnabledChanged));
 
     public static bool GetIsGuidanceEnabled(UIElement element)
     {

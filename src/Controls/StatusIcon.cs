@@ -23,7 +23,7 @@ public class StatusIcon : Control
     /// Depends property image source.
     /// </summary>
     private static readonly DependencyPropertyKey ImageSourcePropertyKey =
-        DependencyProperty.RegisterReadOnly("ImageSource", typeof(ImageSource), typeof(SymbolIcon),
+        DependencyProperty.RegisterReadOnly("ImageSource", typeof(ImageSource), typeof(StatusIcon),
             new FrameworkPropertyMetadata(null,
                 FrameworkPropertyMetadataOptions.AffectsMeasure |
                 FrameworkPropertyMetadataOptions.AffectsRender));

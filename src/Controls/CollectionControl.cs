@@ -187,6 +187,13 @@ public class CollectionControl : Control
         // Assigning Source rebuilds the view. The sort and group descriptions stay on the
         // CollectionViewSource and are applied to the new source.
         control._listItemsCollectionSource.Source = control.Items;
+
+        // The new source comes with a new view, which the template's one-time read of
+        // ListItemsSource does not see, so a list that already exists is pointed at it.
+        if (control._listBox != null)
+        {
+            control._listBox.ItemsSource = control.ListItemsSource;
+        }
     }
 
     public object SelectedItem

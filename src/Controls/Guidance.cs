@@ -76,7 +76,8 @@ public static class Guidance
 
 
     /// <summary>
-    /// Default true. Nothing here reads it.
+    /// Default true. Set on the Window: while it is false, the default styles of GuidanceButton and
+    /// GuidanceToggleButton hide them.
     /// </summary>
     public static readonly DependencyProperty IsGuidanceEnabledProperty =
         DependencyProperty.RegisterAttached(nameof(GetIsGuidanceEnabled).Substring(3), typeof(bool), typeof(Guidance), new FrameworkPropertyMetadata(true, OnIsGuidanceEnabledChanged));

@@ -41,5 +41,8 @@ public class BusyableContentControl : ContentControl
         // The template must name an OverlayableContentControl PART_OverlayableContentControl. A
         // different type there makes the cast throw, while a missing part leaves the field null.
         _overlayableContentControl = (OverlayableContentControl)GetTemplateChild("PART_OverlayableContentControl");
+
+        // IsBusy set before the template existed reached no part, so it is applied here.
+        OnIsBusyChanged(default);
     }
 }

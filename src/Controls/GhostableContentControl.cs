@@ -21,6 +21,9 @@ public class GhostableContentControl : ContentControl
         base.OnApplyTemplate();
 
         _overlayableContentControl = GetTemplateChild("PART_OverlayableContentControl") as OverlayableContentControl;
+
+        // IsGhosted set before the template existed reached no part, so it is applied here.
+        OnIsGhostedChanged(default);
     }
 
     /// <summary>
@@ -47,7 +50,7 @@ public class GhostableContentControl : ContentControl
 
     private void OnIsGhostedChanged(DependencyPropertyChangedEventArgs e)
     {
-        // Takes effect only when the part already exists. OnApplyTemplate does not read IsGhosted.
+        // Takes effect only when the part already exists. OnApplyTemplate applies it otherwise.
         if (_overlayableContentControl != null)
         {
             // A new GhostedOverlay is created each time ghosting turns on. Turning it off sets the

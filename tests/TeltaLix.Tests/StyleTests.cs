@@ -90,13 +90,20 @@ public class StyleTests
         }
     }
 
+    /// <summary>
+    /// ThemeColors loads Themes/{mode}.xaml for each ColorMode, and the styles look their colours up
+    /// there.
+    /// </summary>
     [Fact]
-    public void EveryColourKeyIsInBothColourModes()
+    public void EveryColourKeyIsInEveryColourMode()
     {
         var used = Regex.Matches(Source.Text("Themes/Generic.xaml"), @"\{DynamicResource (\w+)\}")
             .Select(match => match.Groups[1].Value).Distinct().OrderBy(key => key).ToList();
+        var modes = Regex.Match(Source.Text("Extensions/ThemeColors.cs"), @"enum ColorMode\s*\{([^}]*)\}").Groups[1].Value
+            .Split(',', StringSplitOptions.TrimEntries);
 
-        foreach (var mode in new[] { "Light", "Dark" })
+        Assert.Contains("Light", modes);
+        foreach (var mode in modes)
         {
             var defined = Source.Xml($"Themes/{mode}.xaml").Root.Elements().Select(e => (string)e.Attribute(X + "Key")).ToList();
 

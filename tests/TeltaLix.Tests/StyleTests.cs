@@ -56,7 +56,10 @@ public class StyleTests
             var parts = Lineage(name).SelectMany(type => Regex.Matches(Classes[type],
                     @"(?:GetTemplateChild|Template\.FindName)\(""(\w+)""|TemplatePart\(Name = ""(\w+)""")
                 .Select(match => match.Groups[1].Value + match.Groups[2].Value));
-            var names = template?.Descendants().Select(element => (string)element.Attribute(X + "Name")).ToList() ?? [];
+            // A name inside a nested template belongs to that template, where GetTemplateChild can't see it.
+            var names = template?.Descendants()
+                .Where(element => !element.Ancestors().TakeWhile(a => a != template).Any(a => a.Name.LocalName.EndsWith("Template")))
+                .Select(element => (string)element.Attribute(X + "Name")).ToList() ?? [];
             foreach (var part in parts)
                 Assert.True(names.Contains(part), $"{name}'s template has no {part}");
         }

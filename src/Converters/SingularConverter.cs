@@ -51,10 +51,7 @@ public abstract class SingularConverter<T> : IValueConverter
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        // Any numeric type counts, compared as a double. Null, strings and other values are not
-        // numbers.
-        return value is IConvertible number && number.GetTypeCode() is >= TypeCode.SByte and <= TypeCode.Decimal
-            && number.ToDouble(culture) == 1 ? IsSingular : IsNotSingular;
+        return NumberValue.IsEqualTo(value, 1, culture) ? IsSingular : IsNotSingular;
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

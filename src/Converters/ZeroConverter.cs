@@ -51,10 +51,7 @@ public abstract class ZeroConverter<T> : IValueConverter
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        // Any numeric type counts, compared as a double. Null, strings and other values are not
-        // numbers.
-        return value is IConvertible number && number.GetTypeCode() is >= TypeCode.SByte and <= TypeCode.Decimal
-            && number.ToDouble(culture) == 0 ? IsZero : IsNotZero;
+        return NumberValue.IsEqualTo(value, 0, culture) ? IsZero : IsNotZero;
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -16,8 +16,9 @@ public class StyleTests
     /// <summary>Each class declared under src/, by name, with the file that declares it.</summary>
     private static readonly Dictionary<string, string> Classes = Directory
         .EnumerateFiles(Source.Root, "*.cs", SearchOption.AllDirectories)
-        .SelectMany(path => Regex.Matches(File.ReadAllText(path), @"^\s*(?:(?:public|internal|private|protected|sealed|abstract|static) )*class (\w+)", RegexOptions.Multiline)
-            .Select(match => (Name: match.Groups[1].Value, Text: File.ReadAllText(path))))
+        .Select(File.ReadAllText)
+        .SelectMany(text => Regex.Matches(text, @"^\s*(?:(?:public|internal|private|protected|sealed|abstract|static) )*class (\w+)", RegexOptions.Multiline)
+            .Select(match => (Name: match.Groups[1].Value, Text: text)))
         .GroupBy(item => item.Name).ToDictionary(group => group.Key, group => group.First().Text);
 
     /// <summary>The class and its base classes that are declared under src/.</summary>

@@ -163,14 +163,6 @@ public class AnimatableContentControl : ContentControl
         {
             _bottomContentStoryboard = null;
         }
-
-        // OnContentChanged swaps these fields back while also swapping the two parts. In reverse,
-        // the new content lands in the bottom part with the in-type's reverse storyboard. The old
-        // content lands in the top part with the out-type's reverse storyboard.
-        if(ReverseTransition)
-        {
-            Swap(ref _topContentStoryboard, ref _bottomContentStoryboard);
-        }
     }
 
     private void Swap<T>(ref T value1, ref T value2)

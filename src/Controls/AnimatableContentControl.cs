@@ -179,6 +179,10 @@ public class AnimatableContentControl : ContentControl
     /// </summary>
     public override void OnApplyTemplate()
     {
+        // A template applied again finds the content still held by the old parts, which must let
+        // it go before a new part can show it.
+        _bottomContentControl?.ClearValue(ContentProperty);
+        _topContentControl?.ClearValue(ContentProperty);
         _bottomContentControl = (ContentControl)GetTemplateChild("PART_BottomContent");
         _topContentControl = (ContentControl)GetTemplateChild("PART_TopContent");
 
@@ -277,8 +281,15 @@ public class AnimatableContentControl : ContentControl
                     var storyboard = oldContentStoryboard;
 
                     // Clears the outgoing part after the animation so it does not keep the old
-                    // view.
-                    storyboard.Completed += (sender, e) => oldContentControl.Content = null;
+                    // view. The handler removes itself, as the storyboard is kept for the next
+                    // change.
+                    EventHandler completed = null;
+                    completed = (sender, e) =>
+                    {
+                        storyboard.Completed -= completed;
+                        oldContentControl.Content = null;
+                    };
+                    storyboard.Completed += completed;
                     storyboard.Begin(oldContentControl);
                 }
                 else

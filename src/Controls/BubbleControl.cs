@@ -22,12 +22,6 @@ public class BubbleControl : ContentControl, INotifyPropertyChanged
     private Geometry _bubbleGeometry;
     private Thickness? _contentBounds;
 
-    public BubbleControl()
-    {
-        // Template bindings such as BubbleGeometry and ShadowRadius resolve against this control.
-        DataContext = this;
-    }
-
     protected override void OnInitialized(EventArgs e)
     {
         base.OnInitialized(e);
@@ -111,11 +105,17 @@ public class BubbleControl : ContentControl, INotifyPropertyChanged
     private void UpdateYOffset()
     {
         var popup = GetPopup();
-        var parent = (FrameworkElement)popup.PlacementTarget;
+        var parent = popup?.PlacementTarget as FrameworkElement;
+
+        // A bubble outside a GuidanceContent, or in a popup with no FrameworkElement placement
+        // target, has nothing to line up with.
+        if(parent == null)
+        {
+            return;
+        }
 
         // Lines the arrow tip up with the target's vertical centre. Example: target 30 high,
-        // bubble 100 high gives 15 - 40 = -25. Requires a hosting GuidanceContent whose popup has
-        // a FrameworkElement placement target.
+        // bubble 100 high gives 15 - 40 = -25.
         popup.VerticalOffset = parent.ActualHeight / 2 - ActualHeight * 0.4;
     }
 

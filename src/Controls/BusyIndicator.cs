@@ -19,6 +19,8 @@ public class BusyIndicator : Control, INotifyPropertyChanged
     /// </summary>
     protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
     {
+        base.OnRenderSizeChanged(sizeInfo);
+
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(HalfSize)));
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CenterTop)));
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(LeftCenter)));

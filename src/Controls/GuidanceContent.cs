@@ -48,11 +48,11 @@ internal class GuidanceContent : ContentControl
 
     private void LearnMoreButton_Click(object sender, RoutedEventArgs e)
     {
-        // On .NET Framework, Process.Start with a URL opens it through the shell. Failures,
+        // The shell opens the URL, which .NET Core and later do only when asked. Failures,
         // including a null URL, are ignored, so the click does nothing.
         try
         {
-            Process.Start(LearnMoreURL);
+            Process.Start(new ProcessStartInfo(LearnMoreURL) { UseShellExecute = true });
         }
         catch { }
     }

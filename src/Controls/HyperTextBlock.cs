@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows;
@@ -17,10 +16,11 @@ namespace TeltaLix.Controls;
 /// </summary>
 public class HyperTextBlock : TextBlock
 {
-    public HyperTextBlock()
+    static HyperTextBlock()
     {
-        // TextBlock offers no overridable Text-changed hook, so a descriptor callback is used.
-        DependencyPropertyDescriptor.FromProperty(TextBlock.TextProperty, typeof(HyperTextBlock)).AddValueChanged(this, OnTextChanged);
+        // TextBlock offers no overridable Text-changed hook. A property descriptor callback would
+        // keep every block alive, so the metadata gets a change callback instead.
+        TextBlock.TextProperty.OverrideMetadata(typeof(HyperTextBlock), new FrameworkPropertyMetadata((d, e) => ((HyperTextBlock)d).OnTextChanged(d, EventArgs.Empty)));
     }
 
     private void OnTextChanged(object sender, EventArgs e)
@@ -139,8 +139,9 @@ public class HyperTextBlock : TextBlock
 
         try
         {
-            // Launch failures, including a missing NavigateUri, are ignored.
-            Process.Start(hyperlink.NavigateUri.AbsoluteUri);
+            // The shell opens the URL, which .NET Core and later do only when asked. Launch
+            // failures, including a missing NavigateUri, are ignored.
+            Process.Start(new ProcessStartInfo(hyperlink.NavigateUri.AbsoluteUri) { UseShellExecute = true });
         }
         catch { }
     }

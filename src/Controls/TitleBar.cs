@@ -20,6 +20,9 @@ public class TitleBar : ContentControl
     {
         base.OnApplyTemplate();
 
+        // A menu still held by the previous template's parent can't join the new one, so it is
+        // taken out first.
+        _appMenuParent?.Items.Clear();
         _appMenuParent = GetTemplateChild("PART_AppMenuParent") as Menu;
 
         if (_appMenuParent != null)

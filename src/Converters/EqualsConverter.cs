@@ -62,7 +62,7 @@ internal abstract class EqualsConverter<TTarget> : IValueConverter
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        return new NotSupportedException();
+        throw new NotSupportedException();
     }
 
     #endregion

@@ -96,11 +96,11 @@ public class Ratio
         Values = values;
     }
 
-    public static Ratio Parse(string str)
+    public static Ratio Parse(string str, IFormatProvider provider = null)
     {
-        // Splits on ':' and parses each part with the current culture. A non-numeric part throws
-        // FormatException.
-        return new Ratio(str.Split(':').Select(value => double.Parse(value)).ToArray());
+        // Splits on ':' and parses each part with the given culture, or the current one. A
+        // non-numeric part throws FormatException.
+        return new Ratio(str.Split(':').Select(value => double.Parse(value, provider)).ToArray());
     }
 
     #region Properties
@@ -121,7 +121,7 @@ public class Ratio
 
         public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
         {
-            return Parse((string)value);
+            return Parse((string)value, culture);
         }
     }
 

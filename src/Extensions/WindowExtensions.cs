@@ -13,7 +13,7 @@ public static class WindowExtensions
         try
         {
             var monitor = Monitor.FromWindow(window);
-            var windowRect = new Rect(window.Left, window.Top, window.Width, window.Height);
+            var windowRect = new Rect(window.Left, window.Top, window.ActualWidth, window.ActualHeight);
             var workArea = monitor.WorkArea;
 
             // Only overflow past the bottom is corrected. The shift is capped so the top edge

@@ -147,4 +147,31 @@ public class StyleTests
             Assert.True(Lineage(type).Contains(owner), $"{type}.{property} is registered on {owner}");
         }
     }
+
+    /// <summary>
+    /// A plain binding reads the DataContext, which a control hands on to its content, so a
+    /// template names the source of its control's own properties: in the binding, or as the
+    /// templated parent in the DataContext of a template element.
+    /// </summary>
+    [Fact]
+    public void EveryTemplateNamesTheSourceOfItsControlsOwnProperties()
+    {
+        var bindings = new List<(string Type, string Property, bool Sourced)>();
+
+        foreach (var template in Source.Xml("Themes/Generic.xaml").Descendants(Wpf + "ControlTemplate"))
+        {
+            var type = TypeName((string)template.Attribute("TargetType"));
+            foreach (var attribute in template.Descendants().Attributes())
+            {
+                var match = Regex.Match(attribute.Value, @"^\{Binding (\w+)([^}]*)");
+                if (match.Success && Lineage(type).Any(t => Regex.IsMatch(Classes[t], $@"public [\w.<>\[\]]+ {match.Groups[1].Value}\b")))
+                    bindings.Add((type, match.Groups[1].Value, Regex.IsMatch(match.Groups[2].Value, "Source|ElementName")
+                        || attribute.Parent.AncestorsAndSelf().Any(e => ((string)e.Attribute("DataContext"))?.Contains("RelativeSource TemplatedParent") == true)));
+            }
+        }
+
+        Assert.Contains(bindings, binding => binding.Type == "BubbleControl" && binding.Property == "BubbleGeometry");
+        foreach (var (type, property, sourced) in bindings)
+            Assert.True(sourced, $"{type}'s template binds {property} through the DataContext");
+    }
 }

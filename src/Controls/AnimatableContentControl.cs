@@ -144,7 +144,7 @@ public class AnimatableContentControl : ContentControl
 
         if(inStoryboards != null)
         {
-            var storyboard = (ReverseTransition ? inStoryboards.ReverseStoryboard : inStoryboards.ForwardStoryboard);
+            var storyboard = ReverseTransition ? inStoryboards.ReverseStoryboard : inStoryboards.ForwardStoryboard;
 
             _topContentStoryboard = ScaleDuration(storyboard.Clone());
         }
@@ -278,19 +278,17 @@ public class AnimatableContentControl : ContentControl
                     // animation.
                     oldContentControl.Content = oldContent;
 
-                    var storyboard = oldContentStoryboard;
-
                     // Clears the outgoing part after the animation so it does not keep the old
                     // view. The handler removes itself, as the storyboard is kept for the next
                     // change.
                     EventHandler completed = null;
                     completed = (sender, e) =>
                     {
-                        storyboard.Completed -= completed;
+                        oldContentStoryboard.Completed -= completed;
                         oldContentControl.Content = null;
                     };
-                    storyboard.Completed += completed;
-                    storyboard.Begin(oldContentControl);
+                    oldContentStoryboard.Completed += completed;
+                    oldContentStoryboard.Begin(oldContentControl);
                 }
                 else
                 {

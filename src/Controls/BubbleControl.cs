@@ -49,7 +49,7 @@ public class BubbleControl : ContentControl, INotifyPropertyChanged
     private Thickness? GetContentBounds()
     {
         // The left inset equals the arrow width (10), keeping content out of the arrow area.
-        return new Thickness(_arrowRadiusX + (0), (0), (0), (0));
+        return new Thickness(_arrowRadiusX, 0, 0, 0);
     }
 
     private Geometry GetBubbleGeometry()
@@ -76,9 +76,8 @@ public class BubbleControl : ContentControl, INotifyPropertyChanged
             new PathFigure(arrowPoint1, pathSegments, true)
         };
         var arrowGeometry = new PathGeometry(pathFigures);
-        var combinedGeometry = new CombinedGeometry(bodyGeometry, arrowGeometry);
 
-        return combinedGeometry;
+        return new CombinedGeometry(bodyGeometry, arrowGeometry);
     }
 
     public double ShadowRadius => _shadowRadius;

@@ -17,7 +17,7 @@ public static class Guidance
 
     public static object GetPopup(UIElement element)
     {
-        return (object)element.GetValue(PopupProperty);
+        return element.GetValue(PopupProperty);
     }
 
     public static void SetPopup(UIElement element, object value)

@@ -27,17 +27,16 @@ public class GuidancePopup : ContentControl
 
     private GuidanceContent _content;
 
-    private Popup _popup = new Popup();
+    private Popup _popup;
 
     /// <summary>
-    /// _content is still null here, so the Child is set again below once it exists. It must exist
-    /// before any property callback runs.
+    /// The content takes the popup, so it is made second and then becomes the popup's Child. It
+    /// must exist before any property callback runs.
     /// </summary>
     public GuidancePopup()
     {
         _popup = new Popup()
         {
-            Child = _content,
             ClipToBounds = false,
             AllowsTransparency = true
         };

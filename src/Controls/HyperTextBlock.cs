@@ -67,9 +67,7 @@ public class HyperTextBlock : TextBlock
         {
             if(node.NodeType == XmlNodeType.Text)
             {
-                var run = new Run(((XText)node).Value);
-
-                yield return run;
+                yield return new Run(((XText)node).Value);
             }
             else if(node.NodeType == XmlNodeType.Element)
             {

@@ -60,12 +60,12 @@ public class BubbleControl : ContentControl, INotifyPropertyChanged
         // The arrow tip sits at 40% of the height, at x = 8. Its 15-high base lies on the body
         // edge at x = 18: for height 100, the tip is y = 40 and the base spans 32.5 to 47.5.
         var arrowOffsetY = ActualHeight * 0.4;
-        var arrowPoint1 = new Point(_arrowRadiusX + 8 - 10, arrowOffsetY);
+        var arrowTip = new Point(_arrowRadiusX + 8 - _arrowRadiusX, arrowOffsetY);
 
         var polySegment = new[]
         {
-            new Point(_arrowRadiusX + 8, arrowPoint1.Y - _arrowRadiusY / 2),
-            new Point(_arrowRadiusX + 8, arrowPoint1.Y + _arrowRadiusY / 2),
+            new Point(_arrowRadiusX + 8, arrowTip.Y - _arrowRadiusY / 2),
+            new Point(_arrowRadiusX + 8, arrowTip.Y + _arrowRadiusY / 2),
         };
         var pathSegments = new PathSegment[]
         {
@@ -73,7 +73,7 @@ public class BubbleControl : ContentControl, INotifyPropertyChanged
         };
         var pathFigures = new[]
         {
-            new PathFigure(arrowPoint1, pathSegments, true)
+            new PathFigure(arrowTip, pathSegments, true)
         };
         var arrowGeometry = new PathGeometry(pathFigures);
 
@@ -88,9 +88,9 @@ public class BubbleControl : ContentControl, INotifyPropertyChanged
     /// </summary>
     private Popup GetPopup()
     {
-        for(var exclusion = this as DependencyObject; exclusion != null; exclusion = VisualTreeHelper.GetParent(exclusion))
+        for(var element = this as DependencyObject; element != null; element = VisualTreeHelper.GetParent(element))
         {
-            var guidanceContent = exclusion as GuidanceContent;
+            var guidanceContent = element as GuidanceContent;
 
             if(guidanceContent != null)
             {

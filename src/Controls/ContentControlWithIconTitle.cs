@@ -15,7 +15,7 @@ public class ContentControlWithIconTitle : ContentControlWithTitle
     }
 
     /// <summary>
-    /// Depends property ico.
+    /// Depends property icon.
     /// </summary>
     public static readonly DependencyProperty IconProperty =
         DependencyProperty.Register("Icon", typeof(object), typeof(ContentControlWithTitle),

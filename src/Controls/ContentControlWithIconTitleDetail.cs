@@ -15,7 +15,7 @@ public class ContentControlWithIconTitleDetail : ContentControlWithIconTitle
     }
 
     /// <summary>
-    /// Depends property detl.
+    /// Depends property detail.
     /// </summary>
     public static readonly DependencyProperty DetailProperty =
         DependencyProperty.Register("Detail", typeof(object), typeof(ContentControlWithTitle),

@@ -15,7 +15,7 @@ public class ContentControlWithTitle : System.Windows.Controls.ContentControl
     }
 
     /// <summary>
-    /// Depends property titl.
+    /// Depends property title.
     /// </summary>
     public static readonly DependencyProperty TitleProperty =
         DependencyProperty.Register("Title", typeof(object), typeof(ContentControlWithTitle),

@@ -40,7 +40,7 @@ public class StatusIcon : Control
     }
 
     /// <summary>
-    /// Gets or sets the statu.
+    /// Gets or sets the status.
     /// </summary>
     public StatusType Status
     {
@@ -49,7 +49,7 @@ public class StatusIcon : Control
     }
 
     /// <summary>
-    /// Statuses the changed.
+    /// Called when the status changed.
     /// </summary>
     /// <param name="d">The d.</param>
     /// <param name="e">The e.</param>
@@ -57,7 +57,7 @@ public class StatusIcon : Control
         => ((StatusIcon)d).StatusChanged(e);
 
     /// <summary>
-    /// Statuses the changed.
+    /// Called when the status changed.
     /// </summary>
     /// <param name="e">The e.</param>
     private void StatusChanged(DependencyPropertyChangedEventArgs e)

@@ -54,7 +54,7 @@ public class SymbolIcon : Control
     }
 
     /// <summary>
-    /// Symbols the changed.
+    /// Called when the symbol changed.
     /// </summary>
     /// <param name="d">The d.</param>
     /// <param name="e">The e.</param>

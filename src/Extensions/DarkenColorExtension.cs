@@ -30,7 +30,7 @@ public class DarkenColorExtension : MarkupExtension
 
     #endregion
 
-    #region Types
+    #region Fields
 
     private double _amount;
 

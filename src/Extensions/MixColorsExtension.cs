@@ -39,7 +39,7 @@ public class MixColorsExtension : MarkupExtension
 
     #endregion
 
-    #region Types
+    #region Fields
 
     private readonly Color[] _colors;
 

@@ -10,7 +10,7 @@ namespace TeltaLix.Extensions;
 [MarkupExtensionReturnType(typeof(Color))]
 public class ScalarRGBExtension : MarkupExtension
 {
-    #region Types
+    #region Fields
 
     private double _r, _g, _b;
 

@@ -20,10 +20,10 @@ public class HyperTextBlock : TextBlock
     {
         // TextBlock offers no overridable Text-changed hook. A property descriptor callback would
         // keep every block alive, so the metadata gets a change callback instead.
-        TextBlock.TextProperty.OverrideMetadata(typeof(HyperTextBlock), new FrameworkPropertyMetadata((d, e) => ((HyperTextBlock)d).OnTextChanged(d, EventArgs.Empty)));
+        TextBlock.TextProperty.OverrideMetadata(typeof(HyperTextBlock), new FrameworkPropertyMetadata((d, e) => ((HyperTextBlock)d).OnTextChanged()));
     }
 
-    private void OnTextChanged(object sender, EventArgs e)
+    private void OnTextChanged()
     {
         // Rewriting Inlines can raise a Text change again; this flag stops it from re-parsing its
         // own output.
